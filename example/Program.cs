@@ -55,7 +55,7 @@ class Program {
 			Vector3 at = sprite.transform.position;
 			Vector2[] uv = filter.mesh.uv;
 			Texture2D texture = ((Renderer) sprite.GetComponent(typeof(Renderer))).material.mainTexture;
-			Console.WriteLine($"{sprite.name} at {at.x:0.#} {at.y:0.#} {texture?.name} uv {uv.Min(p => p.x):0.###} {uv.Min(p => p.y):0.###} {uv.Max(p => p.x):0.###} {uv.Max(p => p.y):0.###}");
+			Console.WriteLine($"{sprite.name} at {at.x:0.#} {at.y:0.#} {texture.name} uv {uv.Min(p => p.x):0.###} {uv.Min(p => p.y):0.###} {uv.Max(p => p.x):0.###} {uv.Max(p => p.y):0.###}");
 		}
 	}
 }

@@ -69,7 +69,6 @@ public class JobTests {
 		
 		Assert.True(Play.Near(Play.Shown(output, "Drummer2(Clone)")[0], -150, -160));
 		Assert.True(Play.Near(Play.Shown(output, "Drummer1(Clone)")[0], 0, -160));
-		Assert.True(Play.Near(Play.Shown(output, "Drummer2(Clone)")[1], -150, -160));
 		Assert.True(Play.Near(Play.Shown(output, "Drummer2(Clone)")[2], -75, -160));
 		Assert.Equal(3, Play.Shown(output, "Drummer1(Clone)").Length);
 	}

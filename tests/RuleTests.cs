@@ -35,6 +35,7 @@ public class RuleTests {
 		Engine.Step();
 		List<bool[]> patterns = (List<bool[]>) typeof(Scorer).GetField("beatPatterns", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		List<string> types = (List<string>) typeof(Scorer).GetField("beatLovers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		// A villager of the slot's type with the slot's pattern, its odd (flip 1) or even (0) steps flipped.
 		Drummer Villager(int slot, int flip) {
 			return new Drummer { recName = types[slot], beatList = patterns[slot].Select((beat, step) => beat ^ step % 2 == flip).ToArray() };
 		}

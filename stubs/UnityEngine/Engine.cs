@@ -9,7 +9,7 @@ namespace UnityEngine {
 	public static class Engine {
 		internal static readonly List<GameObject> live = new List<GameObject>();
 		internal static int frame;
-		static GameObject held;
+		static GameObject dragged;
 		
 		public static IReadOnlyList<GameObject> Live { get { return live; } }
 		
@@ -46,14 +46,14 @@ namespace UnityEngine {
 			
 			GameObject over = live.Where(UnderMouse).OrderBy(o => o.transform.position.z).FirstOrDefault();
 			if (over != null && Input.pressed.Contains(0)) {
-				held = over;
-				SendAll(held, "OnMouseDown");
+				dragged = over;
+				SendAll(dragged, "OnMouseDown");
 			}
-			if (held != null && Input.held.Contains(0))
-				SendAll(held, "OnMouseDrag");
-			if (held != null && Input.released.Contains(0)) {
-				SendAll(held, "OnMouseUp");
-				held = null;
+			if (dragged != null && Input.held.Contains(0))
+				SendAll(dragged, "OnMouseDrag");
+			if (dragged != null && Input.released.Contains(0)) {
+				SendAll(dragged, "OnMouseUp");
+				dragged = null;
 			}
 			if (over != null)
 				SendAll(over, "OnMouseOver");
@@ -74,7 +74,7 @@ namespace UnityEngine {
 		
 		static bool UnderMouse(GameObject o) {
 			MeshCollider collider = (MeshCollider) o.GetComponent(typeof(MeshCollider));
-			if (collider == null || collider.sharedMesh == null || collider.sharedMesh.vertices == null)
+			if (collider == null || collider.sharedMesh == null)
 				return false;
 			Vector3[] corners = collider.sharedMesh.vertices;
 			Vector3 point = Input.mousePosition - o.transform.position;
