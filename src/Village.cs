@@ -41,8 +41,11 @@ public class Village : MonoBehaviour {
 				Drummer lastDrummer = drummerList[currentDrummer];
 				++currentDrummer;
 				
+				// A drummer removed before the next one shifts it down by one.
 				foreach(Drummer drummer in removedDrummers) {
-					drummerList.Remove(drummer);
+					int index = drummerList.IndexOf(drummer);
+					if (drummerList.Remove(drummer) && index < currentDrummer)
+						--currentDrummer;
 				}
 				removedDrummers.Clear();
 				

@@ -71,6 +71,13 @@ public class JobTests {
 		Assert.True(Play.Near(Play.Shown(output, "Drummer1(Clone)")[0], 0, -160));
 		Assert.True(Play.Near(Play.Shown(output, "Drummer2(Clone)")[2], -75, -160));
 		Assert.Equal(3, Play.Shown(output, "Drummer1(Clone)").Length);
+		
+		// With a Drummer3 third, Drummer1 is sent off in Drummer2's bar: the next bar is Drummer3's.
+		output = Play.Run([
+			.. Play.TwoVillagers, .. Play.RecordLeader(930, 960, 0, 1, 2, 3, 4, 5), .. Play.Space(1200, 1),
+			(1330, "mouse -170 -100"), (1330, "press 0"), (1340, "mouse -170 400"), (1350, "release 0"), (1440, "show")
+		]);
+		Assert.Equal(["23.233 Drummer3(Clone) Sounds/Drum3a"], Play.Sounds(output, 23, 24).Where(line => !line.Contains("Lead")));
 	}
 	
 	[Fact]
