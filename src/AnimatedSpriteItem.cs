@@ -75,7 +75,7 @@ public class AnimatedSpriteItem : SpriteItem {
 	/// </summary>
 	public void PlayAnim(int _sequence) {
 		currentTime = 0f;
-		currentFrame = 0;
+		currentFrame = -1;
 		currentAnim = _sequence;
 	}
 
