@@ -24,10 +24,10 @@ public class AnimatedSpriteItem : SpriteItem {
 		
 		// UVs select one cell of the sheet. For example, with 4 frames per line and 2 animations,
 		// frame 1 of row 1 spans x 0.25 to 0.5 and y 0.5 to 1.
-		float xStart	= (float) currentFrame	* (1.0f / (float)framesPerLine);
-		float xEnd		= (float) (currentFrame + 1) * (1.0f / (float)framesPerLine);
-		float yStart	= (float) currentAnim	* (1.0f / (float)numAnims);
-		float yEnd		= (float) (currentAnim + 1)	* (1.0f / (float)numAnims);
+		float xStart	= currentFrame	* (1.0f / framesPerLine);
+		float xEnd		= (currentFrame + 1) * (1.0f / framesPerLine);
+		float yStart	= currentAnim	* (1.0f / numAnims);
+		float yEnd		= (currentAnim + 1)	* (1.0f / numAnims);
 		
 		myMesh.uv = new Vector2[] {
 			new Vector2(xStart, yStart),
@@ -54,10 +54,10 @@ public class AnimatedSpriteItem : SpriteItem {
 				currentAnim = restLine;
 			}
 			
-			float xStart	= (float) currentFrame	* (1.0f / (float)framesPerLine);
-			float xEnd		= (float) (currentFrame + 1) * (1.0f / (float)framesPerLine);
-			float yStart	= (float) currentAnim	* (1.0f / (float)numAnims);
-			float yEnd		= (float) (currentAnim + 1)	* (1.0f / (float)numAnims);
+			float xStart	= currentFrame	* (1.0f / framesPerLine);
+			float xEnd		= (currentFrame + 1) * (1.0f / framesPerLine);
+			float yStart	= currentAnim	* (1.0f / numAnims);
+			float yEnd		= (currentAnim + 1)	* (1.0f / numAnims);
 		
 			myMesh.uv = new Vector2[] {
 				new Vector2(xStart, yStart),

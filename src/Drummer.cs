@@ -32,7 +32,7 @@ public class Drummer : MonoBehaviour {
 	public float TimeLeft {
 		// Time left in the one-second bar. For example, at beat 3 with 0.05 s elapsed, 1 - (0.05 +
 		// 0.375) = 0.575.
-		get{return 1.0f - (currentTime + (beatTime * (float) currentBeat));}
+		get{return 1.0f - (currentTime + (beatTime * currentBeat));}
 	}
 	
 	public bool Playing {

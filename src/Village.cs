@@ -110,8 +110,8 @@ public class Village : MonoBehaviour {
 			int setXPos = 150 * drummerList.Count;
 			setXPos = -(setXPos / 2);
 			foreach(Drummer drummer in drummerList) {
-				(((DragMover) drummer.gameObject.GetComponent(typeof(DragMover))).Target)
-					= new Vector3((float) setXPos, -160f, 0f);
+				((DragMover) drummer.gameObject.GetComponent(typeof(DragMover))).Target
+					= new Vector3(setXPos, -160f, 0f);
 				setXPos += 150;
 			}
 		}
@@ -131,13 +131,13 @@ public class DrummerComparer : IComparer<Drummer> {
 		float xVal, yVal;
 		
 		if (x is Drummer) {
-			xVal = ((Drummer)x).transform.position.x;
+			xVal = x.transform.position.x;
 		} else {
 			throw( new System.ArgumentException("Object is not of type Drummer."));
 		}
 		
 		if (y is Drummer) {
-			yVal = ((Drummer)y).transform.position.x;
+			yVal = y.transform.position.x;
 		} else {
 			throw( new System.ArgumentException("Object is not of type Drummer."));
 		}
