@@ -32,17 +32,17 @@ public class DragMover : MonoBehaviour {
 											 screenPos.y - startingOffset.y,
 											 0);
 		} else {
-			Vector3 myPos;
+			Vector3 step;
 			Vector3 tDist = target - transform.position;
 			// While farther than 10 units, move a tenth of the remaining distance each frame. The
 			// entrance and exit walks use a fixed 2-unit step instead.
 			if (tDist.magnitude > 10) {
-				myPos = (target - transform.position) / 10;
+				step = (target - transform.position) / 10;
 				if (firstEntrance || finalWalk) {
-					myPos.Normalize();
-					myPos *= 2;
+					step.Normalize();
+					step *= 2;
 				}
-				transform.position += myPos;
+				transform.position += step;
 			} else {
 				firstEntrance = false;
 			}
