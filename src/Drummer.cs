@@ -90,7 +90,7 @@ public class Drummer : MonoBehaviour {
 			++currentBeat;
 			
 			// Stops after one bar. Village restarts the leader whenever it is not playing.
-			if (currentBeat >= 8)
+			if (currentBeat >= beatList.Length)
 				playing = false;
 		}
 	}
