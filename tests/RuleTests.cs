@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and branches the jobs rest on. The Spawner, Scorer and sprite tests run the game's
+/// The rules and branches the game rests on. The Spawner, Scorer and sprite tests run the game's
 /// scripts in this process, on the stand-in's frames.
 /// </summary>
 public class RuleTests {

@@ -2,9 +2,9 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// One test a job of the plan, each through a run of the example.
+/// One test for each thing the game does, each through a run of the example.
 /// </summary>
-public class JobTests {
+public class GameTests {
 	[Fact]
 	public void LeaderComesWalksToItsPlaceAndPlaysSilentBars() {
 		string[] output = Play.Run([(1, "show"), (180, "show")]);
